@@ -6,7 +6,7 @@ class Hashes
 {
   /// <summary>
   /// Computes the reflected CRC32 (polynomial 0xEDB88320, start value and final inversion all
-  /// ones); returns 0 on any exception.
+  /// ones); the file is closed and exceptions from opening or reading propagate to the caller.
   /// </summary>
   public static uint CRC32_File(string sFileName)
   {
@@ -41,8 +41,7 @@ class Hashes
 	 int BuffSize = 4096;
 	  byte[] abytFileBytes;
 	 
-	  try {
-		 FileStream bfr = new FileStream(sFileName,FileMode.Open, FileAccess.Read);
+	  using (FileStream bfr = new FileStream(sFileName,FileMode.Open, FileAccess.Read)) {
 	     lngFileSize = bfr.Length;
 		 
 		 // Calculate CRC32
@@ -67,15 +66,9 @@ class Hashes
 		    lngFileSize = lngFileSize - BuffSize;
 	     }
 
-	     bfr.Close();
-	  
 		 // Reverse data
 		 dwCrc = (-dwCrc) - 1;
 	     return (uint) dwCrc;
-	  }
-	  catch
-	  {
-		  return 0;
 	  }
   }
 
@@ -84,15 +77,16 @@ class Hashes
 	/// </summary>
 	public static string MD5_File(string sFileName)
 	{
-		// Unlike CRC32_File, these methods let exceptions from opening or reading propagate to the
-		// caller.
-		FileStream fin       = File.OpenRead(sFileName);
-        MD5        md5       = new MD5CryptoServiceProvider();
-        byte[]     abytHash  = md5.ComputeHash(fin);
-        fin.Close();
+		// Like CRC32_File, these methods close the file and let exceptions from opening or reading
+		// propagate to the caller.
+		using (FileStream fin = File.OpenRead(sFileName))
+		{
+			MD5        md5       = new MD5CryptoServiceProvider();
+			byte[]     abytHash  = md5.ComputeHash(fin);
 
-        // convert to printable string
-        return BitConverter.ToString(abytHash).Replace("-", "").ToUpper();
+			// convert to printable string
+			return BitConverter.ToString(abytHash).Replace("-", "").ToUpper();
+		}
 	}
 
 
@@ -101,13 +95,14 @@ class Hashes
 	/// </summary>
 	public static string SHA1_File(string sFileName)
 	{
-		FileStream fin       = File.OpenRead(sFileName);
-        SHA1       sha1      = new SHA1Managed();
-        byte[]     abytHash  = sha1.ComputeHash(fin);
-        fin.Close();
+		using (FileStream fin = File.OpenRead(sFileName))
+		{
+			SHA1       sha1      = new SHA1Managed();
+			byte[]     abytHash  = sha1.ComputeHash(fin);
 
-        // convert to printable string
-        return BitConverter.ToString(abytHash).Replace("-", "").ToUpper();
+			// convert to printable string
+			return BitConverter.ToString(abytHash).Replace("-", "").ToUpper();
+		}
 	}
 	
 	/// <summary>
@@ -115,13 +110,14 @@ class Hashes
 	/// </summary>
 	public static string SHA256_File(string sFileName)
 	{
-		FileStream fin       = File.OpenRead(sFileName);
-        SHA256     sha256    = new SHA256Managed();
-        byte[]     abytHash  = sha256.ComputeHash(fin);
-        fin.Close();
+		using (FileStream fin = File.OpenRead(sFileName))
+		{
+			SHA256     sha256    = new SHA256Managed();
+			byte[]     abytHash  = sha256.ComputeHash(fin);
 
-        // convert to printable string
-        return BitConverter.ToString(abytHash).Replace("-", "").ToUpper();
+			// convert to printable string
+			return BitConverter.ToString(abytHash).Replace("-", "").ToUpper();
+		}
 	}
 	
 	/// <summary>
@@ -129,13 +125,14 @@ class Hashes
 	/// </summary>
 	public static string SHA384_File(string sFileName)
 	{
-		FileStream fin       = File.OpenRead(sFileName);
-        SHA384     sha384    = new SHA384Managed();
-        byte[]     abytHash  = sha384.ComputeHash(fin);
-        fin.Close();
+		using (FileStream fin = File.OpenRead(sFileName))
+		{
+			SHA384     sha384    = new SHA384Managed();
+			byte[]     abytHash  = sha384.ComputeHash(fin);
 
-        // convert to printable string
-        return BitConverter.ToString(abytHash).Replace("-", "").ToUpper();
+			// convert to printable string
+			return BitConverter.ToString(abytHash).Replace("-", "").ToUpper();
+		}
 	}
 	
 	/// <summary>
@@ -143,13 +140,14 @@ class Hashes
 	/// </summary>
 	public static string SHA512_File(string sFileName)
 	{
-		FileStream fin       = File.OpenRead(sFileName);
-        SHA512     sha512    = new SHA512Managed();
-        byte[]     abytHash  = sha512.ComputeHash(fin);
-        fin.Close();
+		using (FileStream fin = File.OpenRead(sFileName))
+		{
+			SHA512     sha512    = new SHA512Managed();
+			byte[]     abytHash  = sha512.ComputeHash(fin);
 
-        // convert to printable string
-        return BitConverter.ToString(abytHash).Replace("-", "").ToUpper();
+			// convert to printable string
+			return BitConverter.ToString(abytHash).Replace("-", "").ToUpper();
+		}
 	}
 	
 	/// <summary>
@@ -157,12 +155,13 @@ class Hashes
 	/// </summary>
 	public static string RipeMD160_File(string sFileName)
 	{
-		FileStream fin       = File.OpenRead(sFileName);
-        RIPEMD160  ripemd    = new RIPEMD160Managed();
-        byte[]     abytHash  = ripemd.ComputeHash(fin);
-        fin.Close();
+		using (FileStream fin = File.OpenRead(sFileName))
+		{
+			RIPEMD160  ripemd    = new RIPEMD160Managed();
+			byte[]     abytHash  = ripemd.ComputeHash(fin);
 
-        // convert to printable string
-        return BitConverter.ToString(abytHash).Replace("-", "").ToUpper();
+			// convert to printable string
+			return BitConverter.ToString(abytHash).Replace("-", "").ToUpper();
+		}
 	}
 }

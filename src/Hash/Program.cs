@@ -76,8 +76,8 @@ namespace Hash
 		/// <returns>Returns true if no failures occured.</returns>
 		private static bool ProcessFiles(AppSettings Settings, string[] aFileNames)
 		{
-			// Missing files print a message and are skipped; the method still returns true, so
-			// callers cannot detect failures.
+			// Missing or unreadable files print a message and are skipped; the method still returns
+			// true, so callers cannot detect failures.
 			for (int i = 0; i < aFileNames.Length; i++)
 			{
 				// Make sure each file exists
@@ -87,136 +87,142 @@ namespace Hash
 				}
 				else
 				{
-					uint lngResult;
-					string sResult = "";
-					string sOut = "";
-
-					// More than one SUM requested?
-					if (Settings.iGenCount > 1)
+					try
 					{
-						// With several sums the output starts with the file name, and each sum
-						// follows on its own indented line.
-						sOut = aFileNames[i] + ":";
-					}
+						uint lngResult;
+						string sResult = "";
+						string sOut = "";
 
-					// Process file CRC32
-					if (Settings.bGenCRC32)
-					{
-						// CRC32_File returns 0 when the file cannot be read, so 0 (or 00000000) is
-						// also printed on a read error.
-						lngResult = Hashes.CRC32_File(aFileNames[i]);
+						// More than one SUM requested?
+						if (Settings.iGenCount > 1)
+						{
+							// With several sums the output starts with the file name, and each sum
+							// follows on its own indented line.
+							sOut = aFileNames[i] + ":";
+						}
+
+						// Process file CRC32
+						if (Settings.bGenCRC32)
+						{
+							lngResult = Hashes.CRC32_File(aFileNames[i]);
 						
-						if (Settings.bOutCrc32AsNumber) {
-							sResult = lngResult.ToString();
-						} else {
-						    // Hex is padded to 8 digits so leading zeros show, e.g. 0x1A2B becomes
-						    // 00001A2B.
-						    sResult = lngResult.ToString("X").PadLeft(8, '0');
+							if (Settings.bOutCrc32AsNumber) {
+								sResult = lngResult.ToString();
+							} else {
+							    // Hex is padded to 8 digits so leading zeros show, e.g. 0x1A2B becomes
+							    // 00001A2B.
+							    sResult = lngResult.ToString("X").PadLeft(8, '0');
+							}
+
+							// Add to out
+							if (Settings.iGenCount > 1)
+							{
+								// Single-sum runs skip sOut and print sResult directly, which still
+								// holds the last sum computed.
+								sOut = sOut + "\r\n  CRC32:     " + sResult;
+							}
 						}
 
-						// Add to out
-						if (Settings.iGenCount > 1)
+						// Process file MD5
+						if (Settings.bGenMD5)
 						{
-							// Single-sum runs skip sOut and print sResult directly, which still
-							// holds the last sum computed.
-							sOut = sOut + "\r\n  CRC32:     " + sResult;
+							sResult = Hashes.MD5_File(aFileNames[i]);
+
+							// Add to out
+							if (Settings.iGenCount > 1)
+							{
+								sOut = sOut + "\r\n  MD5:       " + sResult;
+							}
 						}
-					}
 
-					// Process file MD5
-					if (Settings.bGenMD5)
-					{
-						sResult = Hashes.MD5_File(aFileNames[i]);
-
-						// Add to out
-						if (Settings.iGenCount > 1)
+						// Process file RipeMD160
+						if (Settings.bGenRipeMD160)
 						{
-							sOut = sOut + "\r\n  MD5:       " + sResult;
-						}
-					}
-
-					// Process file RipeMD160
-					if (Settings.bGenRipeMD160)
-					{
-						sResult = Hashes.RipeMD160_File(aFileNames[i]);
+							sResult = Hashes.RipeMD160_File(aFileNames[i]);
 						
-						// Add to out
-						if (Settings.iGenCount > 1)
-						{
-							sOut = sOut + "\r\n  RipeMD160: " + sResult;
+							// Add to out
+							if (Settings.iGenCount > 1)
+							{
+								sOut = sOut + "\r\n  RipeMD160: " + sResult;
+							}
 						}
-					}
 
-					// Process file SHA1
-					if (Settings.bGenSHA1)
-					{
-						sResult = Hashes.SHA1_File(aFileNames[i]);
-
-						// Add to out
-						if (Settings.iGenCount > 1)
+						// Process file SHA1
+						if (Settings.bGenSHA1)
 						{
-							sOut = sOut + "\r\n  SHA1:      " + sResult;
+							sResult = Hashes.SHA1_File(aFileNames[i]);
+
+							// Add to out
+							if (Settings.iGenCount > 1)
+							{
+								sOut = sOut + "\r\n  SHA1:      " + sResult;
+							}
 						}
-					}
 
-					// Process file SHA256
-					if (Settings.bGenSHA256)
-					{
-						sResult = Hashes.SHA256_File(aFileNames[i]);
-
-						// Add to out
-						if (Settings.iGenCount > 1)
+						// Process file SHA256
+						if (Settings.bGenSHA256)
 						{
-							sOut = sOut + "\r\n  SHA256:    " + sResult;
+							sResult = Hashes.SHA256_File(aFileNames[i]);
+
+							// Add to out
+							if (Settings.iGenCount > 1)
+							{
+								sOut = sOut + "\r\n  SHA256:    " + sResult;
+							}
 						}
-					}
 					
-					// Process file SHA384
-					if (Settings.bGenSHA384)
-					{
-						sResult = Hashes.SHA384_File(aFileNames[i]);
-						
-						// Add to out
-						if (Settings.iGenCount > 1)
+						// Process file SHA384
+						if (Settings.bGenSHA384)
 						{
-							sOut = sOut + "\r\n  SHA384:    " + sResult;
+							sResult = Hashes.SHA384_File(aFileNames[i]);
+						
+							// Add to out
+							if (Settings.iGenCount > 1)
+							{
+								sOut = sOut + "\r\n  SHA384:    " + sResult;
+							}
 						}
-					}
 					
-					// Process file SHA512
-					if (Settings.bGenSHA512)
-					{
-						sResult = Hashes.SHA512_File(aFileNames[i]);
-						
-						// Add to out
-						if (Settings.iGenCount > 1)
+						// Process file SHA512
+						if (Settings.bGenSHA512)
 						{
-							sOut = sOut + "\r\n  SHA512:    " + sResult;
+							sResult = Hashes.SHA512_File(aFileNames[i]);
+						
+							// Add to out
+							if (Settings.iGenCount > 1)
+							{
+								sOut = sOut + "\r\n  SHA512:    " + sResult;
+							}
+						}
+
+						// Show result
+						if (Settings.iGenCount == 1)
+						{
+							// Only one sum is to be generated
+							if (Settings.bOutNoFileName)
+							{
+								// The /f option only takes effect here; with several sums the file
+								// name is always printed.
+								Console.WriteLine("{0}", sResult);
+							} else {
+							    Console.WriteLine("{0} {1}", sResult, aFileNames[i]);
+							}
+						} else {
+						    // Multiple sums generated
+
+							Console.WriteLine(sOut);
+						
+							// A blank line separates file blocks, but none follows the last file.
+							if (i < aFileNames.Length - 1)
+							{
+								Console.WriteLine("");
+							}
 						}
 					}
-
-					// Show result
-					if (Settings.iGenCount == 1)
+					catch (Exception e)
 					{
-						// Only one sum is to be generated
-						if (Settings.bOutNoFileName)
-						{
-							// The /f option only takes effect here; with several sums the file
-							// name is always printed.
-							Console.WriteLine("{0}", sResult);
-						} else {
-						    Console.WriteLine("{0} {1}", sResult, aFileNames[i]);
-						}
-					} else {
-					    // Multiple sums generated
-
-						Console.WriteLine(sOut);
-						
-						// A blank line separates file blocks, but none follows the last file.
-						if (i < aFileNames.Length - 1)
-						{
-							Console.WriteLine("");
-						}
+						// An unreadable file is reported like a missing one, and the rest go on.
+						Console.WriteLine("File \"{0}\" could not be read: {1}", aFileNames[i], e.Message);
 					}
 				}
 			}
